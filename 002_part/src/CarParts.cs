@@ -33,6 +33,30 @@ public class WheelInfo {
 }
 
 /* ================ */
+/*      Engine      */
+/* ================ */
+[System.Serializable]
+public class Engine {
+	[Tooltip ( "Engine rpm without throttle." )]
+	public float minRpm = 800;
+	[Tooltip ( "Engine rpm at full throttle." )]
+	public float maxRpm = 3000;
+	[Tooltip ( "Power from 0 rpm up to maxRpm, in even steps." )]
+	public float[] powerArray;
+	[HideInInspector]
+	public float currentRpm;
+}
+
+/* ================ */
+/*   Transmission   */
+/* ================ */
+[System.Serializable]
+public class Transmission {
+	[Tooltip ( "Above 0 forward, below 0 reverse." )]
+	public int gear = 1;
+}
+
+/* ================ */
 /*      Turbine     */
 /* ================ */
 [System.Serializable]

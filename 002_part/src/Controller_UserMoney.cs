@@ -81,8 +81,8 @@ public class Controller_UserMoney : MonoBehaviour
             
             if (!AS.isPlaying)
             {
-                // Rising balance plays the CoinMinus clip; falling plays CoinPlus.
-                AS.PlayOneShot(CoinMinus);    
+                // Rising balance plays the CoinPlus clip; falling plays CoinMinus.
+                AS.PlayOneShot(CoinPlus);    
             }
         }
         else if (LastValue > UserMoney)
@@ -97,7 +97,7 @@ public class Controller_UserMoney : MonoBehaviour
 
             if (!AS.isPlaying)
             {
-                AS.PlayOneShot(CoinPlus);    
+                AS.PlayOneShot(CoinMinus);    
             }
         }
         else
