@@ -57,6 +57,10 @@ public class AdsAndMenuTests : GameTest
         ads.ShowInterstitialAd();
         Assert.Equal("StartApp: video played", LastPlayed());
         Assert.Equal(4, Host.Log.FindAll(line => line.EndsWith(" played")).Count);
+
+        AndroidAdMobController.instance.InAppRequest("coins");
+        Assert.True(Logged("Popup: In App Request: In App Request for product Id: coins received"));
+        Assert.True(Logged("AdMob: in-app resolution RESOLUTION_SUCCESS"));
     }
 
     [Fact]

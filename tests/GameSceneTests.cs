@@ -142,7 +142,14 @@ public class GameSceneTests : GameTest
         Assert.Equal(52, car.fuel.CurrentFuelValue, 3);
         Assert.False(panel.gameObject.activeSelf);
 
+        // Plus stops short of a full tank.
         Scenes.GasStation.SendMessage("OnTriggerEnter", truck);
+        Controller_UI_Fuel.changeFuelStatus(0.97f, 0);
+        panel.PlusButton.onClick.Invoke();
+        panel.PlusButton.onClick.Invoke();
+        panel.PlusButton.onClick.Invoke();
+        Assert.Equal("$4", panel.FuelPriceValue.text);
+        Controller_UI_Fuel.changeFuelStatus(0.5f, 0);
         Host.Step(Frame);
         panel.FullFillButton.onClick.Invoke();
         Assert.Equal(896, PlayerPrefs.GetInt("UserMoney"));
@@ -191,6 +198,10 @@ public class GameSceneTests : GameTest
         Assert.Equal("2", Scenes.Freight.text);
 
         Collider body = truck.GetComponent<Collider>();
+        // Only the selected quest's target takes the delivery.
+        Scenes.Quests.Quests[1].Target.SendMessage("OnTriggerEnter", body);
+        Host.Step(Frame);
+        Assert.False(Scenes.ParkingPanel.activeSelf);
         Scenes.Target.SendMessage("OnTriggerEnter", body);
         Host.Run(1.1f);
         Assert.True(Scenes.ParkingPanel.activeSelf);
@@ -348,5 +359,38 @@ public class GameSceneTests : GameTest
         Assert.True(GameObject.Find("Coins") == null);
         Assert.True(Scenes.Target.gameObject.activeSelf && GameObject.Find("FarmGarage") != null);
         Assert.Equal(Vector2.zero, Scenes.FuelGauge.GetComponent<RectTransform>().anchorMin);
+    }
+
+    [Fact]
+    public void QuestCompletePanel_RatesByTheStarTimesOpensTheNextQuestOnlyWithAStarAndEndsAfterTheLast()
+    {
+        Load("Game");
+        Controller_QuestCompletePanel panel = Scenes.QuestComplete;
+        QuestData quest = Scenes.Quests.Quests[0];
+        Controller_UI_Freight.FreightCount = 3;
+        quest.MoneyReward = 1000;
+        quest.QuestTimer = 75;
+        panel.gameObject.SetActive(true);
+        Assert.Equal("01:15 sec.", panel.QuestCompleteTime.text);
+        Assert.Equal(Color.black, panel.Star3.color);
+        Assert.Equal(Color.white, panel.Star2.color);
+        Assert.Equal(1, PlayerPrefs.GetInt("Quest_1_Star_2"));
+        Assert.Equal(0, PlayerPrefs.GetInt("Quest_1_Star_3"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Quest_2_Opened"));
+        Host.Run(4f);
+        // The reward is rounded down per product: 1000 / 3 * 3.
+        Assert.Equal(999, PlayerPrefs.GetInt("UserMoney"));
+
+        panel.gameObject.SetActive(false);
+        PlayerPrefs.SetInt("StartedQuest", 2);
+        Scenes.Quests.Quests[1].QuestTimer = 130;
+        panel.gameObject.SetActive(true);
+        Assert.Equal(Color.black, panel.Star1.color);
+        Assert.Equal(0, PlayerPrefs.GetInt("Quest_2_Star_1"));
+        Assert.Equal(0, PlayerPrefs.GetInt("Quest_3_Opened"));
+        Host.Run(10f);
+        panel.NextLevelButton.onClick.Invoke();
+        Host.Step(Frame);
+        Assert.Equal("MainMenu", Application.loadedLevelName);
     }
 }

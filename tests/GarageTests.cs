@@ -74,14 +74,16 @@ public class GarageTests : GameTest
         PlayerPrefs.SetInt("Truck_L_0_Upgrade_ENGINE", 10);
         PlayerPrefs.SetInt("Truck_L_0_Upgrade_WHEELS", 10);
         PlayerPrefs.SetInt("Truck_L_0_Upgrade_FUELTANK", 5);
+        PlayerPrefs.SetInt("Truck_L_0_Upgrade_WEIGHT", 4);
+        PlayerPrefs.SetInt("Truck_L_0_Upgrade_TRANSMISSION", 10);
         PlayerPrefs.SetInt("UserMoney", 100000);
         engine.OnPointerClick(null);
         Assert.Equal(10, PlayerPrefs.GetInt("Truck_L_0_Upgrade_ENGINE"));
         Assert.Equal(100000, PlayerPrefs.GetInt("UserMoney"));
         Host.Step(Frame);
-        // 25 levels over five parts score 5: six bars light.
-        Assert.Equal(Color.green, GarageScene.Upgrade.UpgradeBars[5].color);
-        Assert.Equal(Color.gray, GarageScene.Upgrade.UpgradeBars[6].color);
+        // 39 levels over five parts score 7: eight bars light.
+        Assert.Equal(Color.green, GarageScene.Upgrade.UpgradeBars[7].color);
+        Assert.Equal(Color.gray, GarageScene.Upgrade.UpgradeBars[8].color);
 
         PlayerPrefs.SetInt("StartedQuest", 0);
         Load("Game");
@@ -90,6 +92,8 @@ public class GarageTests : GameTest
         Assert.Equal(3600, car.engine.maxRpm, 2);
         Assert.Equal(0.2f, car.axleInfos[0].leftWheel.collider.forwardFriction.extremumSlip, 4);
         Assert.Equal(125, car.fuel.CurrentFuelValue, 3);
+        Assert.Equal(0.297f, car.fuel.FuelUsingProRPM, 4);
+        Assert.Equal(800, Truck.GetComponent<Rigidbody>().mass, 2);
         Assert.Equal(1000, Scenes.TruckPrefab.GetComponent<CarController>().engine.powerArray[3]);
     }
 
