@@ -12,7 +12,6 @@ public static class Program
 
     public static int Main()
     {
-        Screen.SetResolution(1280, 720, true);
         Scenes.Register();
         Application.LoadLevel("Boot");
         Host.Step(Frame);
