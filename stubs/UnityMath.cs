@@ -89,6 +89,7 @@ namespace UnityEngine
         public static float Max(float a, float b) { return a > b ? a : b; }
         public static float Floor(float f) { return (float)System.Math.Floor(f); }
         public static int CeilToInt(float f) { return (int)System.Math.Ceiling(f); }
+        public static int RoundToInt(float f) { return (int)System.Math.Round(f); }
         public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0, length); }
 
         // A critically damped spring, as Unity's SmoothDamp, in the frame's time.

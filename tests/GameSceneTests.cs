@@ -132,27 +132,28 @@ public class GameSceneTests : GameTest
         Host.Step(Frame);
         Assert.Equal("100", panel.FuelFillCostValue.text);
 
-        panel.PlusButton.onClick.Invoke();
-        panel.PlusButton.onClick.Invoke();
-        panel.PlusButton.onClick.Invoke();
+        for (int i = 0; i < 6; i++) panel.PlusButton.onClick.Invoke();
+        Assert.Equal("$12", panel.FuelPriceValue.text);
         panel.MinusButton.onClick.Invoke();
-        Assert.Equal("$4", panel.FuelPriceValue.text);
+        Assert.Equal("$10", panel.FuelPriceValue.text);
+        panel.PlusButton.onClick.Invoke();
         panel.CloseButton.onClick.Invoke();
-        Assert.Equal(996, PlayerPrefs.GetInt("UserMoney"));
-        Assert.Equal(52, car.fuel.CurrentFuelValue, 3);
+        Assert.Equal("$12", panel.FuelPriceValue.text);
+        Assert.Equal(988, PlayerPrefs.GetInt("UserMoney"));
+        Assert.Equal(56, car.fuel.CurrentFuelValue, 3);
         Assert.False(panel.gameObject.activeSelf);
 
-        // Plus stops short of a full tank.
+        // Plus stops short of a full tank; the chosen top-up stays from the last visit.
         Scenes.GasStation.SendMessage("OnTriggerEnter", truck);
-        Controller_UI_Fuel.changeFuelStatus(0.97f, 0);
+        Controller_UI_Fuel.changeFuelStatus(0.915f, 0);
         panel.PlusButton.onClick.Invoke();
         panel.PlusButton.onClick.Invoke();
         panel.PlusButton.onClick.Invoke();
-        Assert.Equal("$4", panel.FuelPriceValue.text);
+        Assert.Equal("$16", panel.FuelPriceValue.text);
         Controller_UI_Fuel.changeFuelStatus(0.5f, 0);
         Host.Step(Frame);
         panel.FullFillButton.onClick.Invoke();
-        Assert.Equal(896, PlayerPrefs.GetInt("UserMoney"));
+        Assert.Equal(888, PlayerPrefs.GetInt("UserMoney"));
         Assert.Equal(100, car.fuel.CurrentFuelValue);
         Scenes.GasStation.SendMessage("OnTriggerEnter", truck);
         Scenes.GasStation.SendMessage("OnTriggerExit", truck);
@@ -335,7 +336,16 @@ public class GameSceneTests : GameTest
 
         UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.SetAxis("Horizontal", 1);
         Host.Step(Frame);
-        Assert.Equal(-0.1f, camera.GetComponent<CameraSmoothFollow>().CameraOfset.x, 4);
+        CameraSmoothFollow follow = camera.GetComponent<CameraSmoothFollow>();
+        Assert.Equal(-0.1f, follow.CameraOfset.x, 4);
+        // Vertical input nudges the height 0.2 a frame, within -20 to -8.
+        UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.SetAxis("Vertical", 1);
+        Host.Step(Frame);
+        Host.Step(Frame);
+        Assert.Equal(-8.4f, follow.CameraOfset.y, 4);
+        UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.SetAxis("Vertical", -1);
+        Host.Run(0.1f);
+        Assert.Equal(-8, follow.CameraOfset.y);
 
         RectTransform map = GameObject.Find("MiniMap").GetComponent<RectTransform>();
         Controller_UI_MiniMap miniMap = map.GetComponent<Controller_UI_MiniMap>();

@@ -14,8 +14,8 @@ public class CameraSmoothFollow : MonoBehaviour {
 	public float smoothTimeZ = 0.20f;
 
 	public Vector3 CameraOfset = new Vector3(0, -8, 15);
-	public Vector3 CameraOfsetMin = new Vector3(-25, -8, 15);
-	public Vector3 CameraOfsetMax = new Vector3(25, -20, 30);
+	public Vector3 CameraOfsetMin = new Vector3(-25, -20, 15);
+	public Vector3 CameraOfsetMax = new Vector3(25, -8, 30);
 
 	public float SensibilityH = 1f;
 	public float SensibilityV = 5f;

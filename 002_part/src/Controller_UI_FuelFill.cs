@@ -34,7 +34,7 @@ public class Controller_UI_FuelFill : MonoBehaviour {
 		Debug.Log ("AddFuel t: " + tempFillValue + " ");
 		if (tempFillValue < 0.99f) {
 			FillRate += 0.01f;
-			int CalculatedFuelCost = (int) (FillRate * FuelPrice);
+			int CalculatedFuelCost = Mathf.RoundToInt(FillRate * FuelPrice);
 			FuelPriceValue.text = "$" + CalculatedFuelCost;
 		}
 	}
@@ -53,7 +53,7 @@ public class Controller_UI_FuelFill : MonoBehaviour {
 		// Keeps FillRate from dropping below zero in 0.01 steps.
 		if (FillRate >= 0.01f) {
 			FillRate -= 0.01f;
-			int CalculatedFuelCost = (int) (FillRate * FuelPrice);
+			int CalculatedFuelCost = Mathf.RoundToInt(FillRate * FuelPrice);
 			FuelPriceValue.text = "$" + CalculatedFuelCost;
 		}
 		
@@ -61,7 +61,7 @@ public class Controller_UI_FuelFill : MonoBehaviour {
 	
 	private void ClosePanel () {
 		// Charges for and adds FillRate: 0.25 costs 50 and adds a quarter of MaxFuelValue.
-		int FuelFillCost = (int)(FillRate * FuelPrice);
+		int FuelFillCost = Mathf.RoundToInt(FillRate * FuelPrice);
 		FuelPriceValue.text = "$" + FuelFillCost;
 		int CurrentUserMoney = PlayerPrefs.GetInt ("UserMoney");
 		int FinalUserMoney = CurrentUserMoney - FuelFillCost;
