@@ -192,13 +192,19 @@ public class GameSceneTests : GameTest
     {
         QuestData quest = StartQuest();
         GameObject truck = Truck;
+        Collider body = truck.GetComponent<Collider>();
+        // An empty truck delivers nothing.
+        Scenes.Target.SendMessage("OnTriggerEnter", body);
+        Host.Run(3.2f);
+        Assert.False(Scenes.ParkingPanel.activeSelf || Scenes.QuestComplete.gameObject.activeSelf);
+        Scenes.Target.SendMessage("OnTriggerExit", body);
+
         GameObject[] products = GameObject.FindGameObjectsWithTag("Product");
         foreach (GameObject product in products) truck.SendMessage("OnTriggerEnter", product.GetComponent<Collider>());
         truck.SendMessage("OnTriggerExit", products[0].GetComponent<Collider>());
         Host.Step(Frame);
         Assert.Equal("2", Scenes.Freight.text);
 
-        Collider body = truck.GetComponent<Collider>();
         // Only the selected quest's target takes the delivery.
         Scenes.Quests.Quests[1].Target.SendMessage("OnTriggerEnter", body);
         Host.Step(Frame);

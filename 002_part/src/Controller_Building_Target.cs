@@ -54,7 +54,8 @@ public class Controller_Building_Target : MonoBehaviour
     }
 
     /// <summary>
-    /// True when the selected quest ends here, is running and has its products loaded.
+    /// True when the selected quest ends here, is running, has its products loaded and the truck
+    /// carries some of them.
     /// </summary>
     bool IsDeliveryHere()
     {
@@ -65,6 +66,7 @@ public class Controller_Building_Target : MonoBehaviour
         }
         Manager_Quest QM = GameObject.FindGameObjectWithTag("QuestManager").GetComponent<Manager_Quest>();
         QuestData SelectedQuest = QM.GetQuestData(SelectedQuestID - 1);
-        return SelectedQuest.Target == transform && SelectedQuest.QuestStarted && !SelectedQuest.QuestEnded && SelectedQuest.productLoadingFinished;
+        return SelectedQuest.Target == transform && SelectedQuest.QuestStarted && !SelectedQuest.QuestEnded && SelectedQuest.productLoadingFinished
+            && Controller_UI_Freight.FreightCount > 0;
     }
 }
