@@ -308,6 +308,16 @@ public class GameSceneTests : GameTest
         Host.Step(Frame);
         Host.Step(Frame);
         Assert.Equal("0 m", Scenes.Chaos.ScoreText.text);
+
+        // A Restart before the submit still sends the finished run's metres.
+        Truck.transform.position += new Vector3(0, 0, 200);
+        Host.Step(Frame);
+        Controller_Game.GameOver();
+        Host.Run(1f);
+        Scenes.GameOver.C_RestartButton.onClick.Invoke();
+        Host.Run(2.1f);
+        Assert.Equal("0 m", Scenes.Chaos.ScoreText.text);
+        Assert.Equal(200, SA_Singleton<GooglePlayManager>.instance.GetLeaderBoard("YOUR_LEADERBOARD_ID").GetCurrentPlayerScore(GPBoardTimeSpan.ALL_TIME, GPCollectionType.GLOBAL).score);
     }
 
     [Fact]

@@ -3,7 +3,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The chaos drive's score: the metres that the Player truck drives, counted afresh for each truck
-/// and stopped at game over. Its object is named "ChaosPanelContainer".
+/// and stopped at game over; submitScore sends the metres of the last game over. Its object is
+/// named "ChaosPanelContainer".
 /// </summary>
 public class Controller_UI_Chaos : MonoBehaviour
 {
@@ -13,6 +14,7 @@ public class Controller_UI_Chaos : MonoBehaviour
     private GameObject PlayerTruck;
     private Vector3 LastPosition;
     private bool GameOver;
+    private float GameOverMeters;
 
     void OnEnable()
     {
@@ -48,10 +50,11 @@ public class Controller_UI_Chaos : MonoBehaviour
     void OnGameOver()
     {
         GameOver = true;
+        GameOverMeters = DrivenMeters;
     }
 
     public void submitScore(string LeaderboardID)
     {
-        SA_Singleton<GooglePlayManager>.instance.SubmitScore(LeaderboardID, (long)DrivenMeters);
+        SA_Singleton<GooglePlayManager>.instance.SubmitScore(LeaderboardID, (long)GameOverMeters);
     }
 }
