@@ -1,7 +1,7 @@
 // Stand-ins for the ad networks that AdvertisingController calls: Unity Ads (UnityEngine.Advertisements),
 // AdMob (AndroidAdMobController), StartApp (StartApp.StartAppWrapper) and Vungle. No ad is fetched or
-// shown: an ad is ready only once the host says so, and showing a ready one plays it to its end and
-// reports that through the network's own callback.
+// shown: an ad is ready only once the host says so, and showing a ready one plays it to its end, or to
+// where the host has the viewer skip or close it, and reports that through the network's own callback.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -17,6 +17,9 @@ namespace UnityEngine.Advertisements
         const string DefaultZone = "defaultZone";
         static List<string> readyZones = new List<string>();
 
+        /// <summary>The host: how the viewer ends a shown ad (by default, watched to the end).</summary>
+        public static ShowResult ViewerEndsAs = ShowResult.Finished;
+
         /// <summary>The host: an ad of this placement (null for the default one) has arrived.</summary>
         public static void SetReady(string zone) { readyZones.Add(zone ?? DefaultZone); }
         public static bool IsReady() { return IsReady(null); }
@@ -26,9 +29,9 @@ namespace UnityEngine.Advertisements
         {
             bool ready = readyZones.Remove(zone ?? DefaultZone);
             Debug.Log("Unity Ads: " + (zone ?? DefaultZone) + (ready ? " played" : " not ready"));
-            if (options != null && options.resultCallback != null) options.resultCallback(ready ? ShowResult.Finished : ShowResult.Failed);
+            if (options != null && options.resultCallback != null) options.resultCallback(ready ? ViewerEndsAs : ShowResult.Failed);
         }
-        internal static void Reset() { readyZones.Clear(); }
+        internal static void Reset() { readyZones.Clear(); ViewerEndsAs = ShowResult.Finished; }
     }
 }
 
@@ -40,19 +43,22 @@ namespace StartApp
         public interface VideoListener { void onVideoCompleted(); }
 
         static VideoListener listener;
-        static bool initialized, loaded;
+        static bool initialized, requested, loaded;
 
         public static void init() { initialized = true; }
         public static void setVideoListener(VideoListener videoListener) { listener = videoListener; }
-        public static void loadAd(AdMode mode) { loaded = initialized; }
+        public static void loadAd(AdMode mode) { requested = initialized; }
+
+        /// <summary>The host: the ad that was asked for has arrived.</summary>
+        public static void AdArrived() { loaded = requested; }
         public static void showAd()
         {
             if (!loaded) return;
-            loaded = false;
+            loaded = requested = false;
             Debug.Log("StartApp: video played");
             if (listener != null) listener.onVideoCompleted();
         }
-        internal static void Reset() { listener = null; initialized = loaded = false; }
+        internal static void Reset() { listener = null; initialized = requested = loaded = false; }
     }
 }
 

@@ -135,7 +135,8 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public List<AudioClip> played = new List<AudioClip>();
         public void Play() { isPlaying = true; played.Add(clip); }
-        public void PlayOneShot(AudioClip oneShot) { isPlaying = true; played.Add(oneShot); }
+        // The clips are blank: a one-shot ends at once, as a Unity one-shot ends with its clip.
+        public void PlayOneShot(AudioClip oneShot) { played.Add(oneShot); }
         public void Stop() { isPlaying = false; }
     }
 

@@ -34,6 +34,7 @@ public class AdsAndMenuTests : GameTest
         Advertisement.SetReady(null);
         VungleAndroidManager.AdCached();
         ads.onReceiveAd();
+        StartApp.StartAppWrapper.AdArrived();
 
         PlayerPrefs.SetInt("ADFREE", 1);
         ads.ShowInterstitialAd();
@@ -71,6 +72,10 @@ public class AdsAndMenuTests : GameTest
         ads.watchVideoAd();
         Assert.Equal(2000, PlayerPrefs.GetInt("UserMoney"));
         Assert.True(Logged("Popup: Video watch Reward:  0 + 2000 = 2000"));
+        Advertisement.SetReady("rewardedVideoZone");
+        Advertisement.ViewerEndsAs = ShowResult.Skipped;
+        ads.watchVideoAd();
+        Assert.Equal(2000, PlayerPrefs.GetInt("UserMoney"));
 
         // Nothing ready: Unity Ads fails, and nothing is paid.
         ads.watchVideoAd();
@@ -87,9 +92,13 @@ public class AdsAndMenuTests : GameTest
         Assert.Equal(4000, PlayerPrefs.GetInt("UserMoney"));
 
         ads.onReceiveAd();
+        StartApp.StartAppWrapper.AdArrived();
         ads.watchVideoAd();
         Assert.Equal(6000, PlayerPrefs.GetInt("UserMoney"));
         Assert.True(Logged("StartAppVideoCompleted"));
+        // The next StartApp video is only asked for: nothing is paid until it arrives.
+        ads.watchVideoAd();
+        Assert.Equal(6000, PlayerPrefs.GetInt("UserMoney"));
     }
 
     [Fact]

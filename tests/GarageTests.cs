@@ -135,12 +135,13 @@ public class GarageTests : GameTest
         Assert.Equal("100", money.UserMoneyText.text);
         Host.Run(0.6f);
         Assert.Equal("600", money.UserMoneyText.text);
-        Assert.Equal(new[] { money.CoinPlus }, money.AS.played);
+        Assert.Contains(money.CoinPlus, money.AS.played);
+        Assert.DoesNotContain(money.CoinMinus, money.AS.played);
 
-        Host.Run(1f);
+        // A fall right after a rise counts down with its own sound.
         PlayerPrefs.SetInt("UserMoney", 300);
         Host.Run(1.1f);
         Assert.Equal("300", money.UserMoneyText.text);
-        Assert.Same(money.CoinMinus, money.AS.played[1]);
+        Assert.Same(money.CoinMinus, money.AS.played[money.AS.played.Count - 1]);
     }
 }
