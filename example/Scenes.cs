@@ -21,15 +21,26 @@ public static class Scenes
     public static Controller_UI_INPUT Controls;
     public static Controller_UI_Chaos Chaos;
     public static Manager_Quest Quests;
-    public static GameObject ParkingPanel, FuelGauge, TruckPrefab;
+    public static GameObject ParkingPanel, FuelGauge;
     public static Text Parking, FuelConsumption, Speed, Freight;
+    public static Controller_Garage Garage;
+    public static Controller_TruckContainer[] Cards = new Controller_TruckContainer[2];
+    public static Garage_Truck_Buy Buy;
+    public static Garage_Truck_Upgrade Upgrade;
+    public static TruckUpgradeParts[] Parts = new TruckUpgradeParts[5];
+    public static Controller_UI_RampRotator Left, Right;
+    public static Controller_UI_RampZoom ZoomOut;
+    /// <summary>The truck prefabs, in one order for the Game and the Garage scenes.</summary>
+    public static List<GameObject> Trucks;
 
-    /// <summary>Registers the scenes in build order: scene 0 is the main menu.</summary>
+    /// <summary>Registers the scenes in build order (scene 0 is the main menu) and builds the trucks.</summary>
     public static void Register()
     {
         Host.AddScene("MainMenu", MainMenu);
         Host.AddScene("Game", GameScene);
         Host.AddScene("Boot", Boot);
+        Host.AddScene("Garage", GarageScene);
+        Trucks = new List<GameObject> { Truck(), Truck() };
     }
 
     public static GameObject Obj(string name, Transform parent = null, string tag = "Untagged")
@@ -76,7 +87,8 @@ public static class Scenes
         Controls = Game.UI_ControllerPanel.AddComponent<Controller_UI_INPUT>();
         Slider gear = Add<Slider>("GearSlider", Game.UI_ControllerPanel.transform);
         gear.value = 1;
-        gear.gameObject.AddComponent<GearSelect>();
+        GearSelect gearSelect = gear.gameObject.AddComponent<GearSelect>();
+        gear.onValueChanged.AddListener(value => gearSelect.SliderValueChange());
         Add<Controller_UI_Speedometer>("Speedometer", ui);
         Add<RectTransform>("SpeedometerArrow", ui, "SpeedometerArrow");
         Speed = Add<Text>("SpeedometerValue", ui, "SpeedometerValue");
@@ -193,23 +205,23 @@ public static class Scenes
         GameObject productPrefab = Host.MarkPrefab(Obj("Product", null, "Product"));
         productPrefab.AddComponent<Collider>();
         productPrefab.AddComponent<Rigidbody>();
-        Target = Quest("Deliver Wheat", Building.BuildingType.SHOP, new Vector3(0, 0, 0), new Vector3(0, 0, 100), productPrefab);
+        Transform targets = Obj("Targets").transform;
+        Target = Quest("Deliver Wheat", Building.BuildingType.SHOP, new Vector3(0, 0, 0), new Vector3(0, 0, 100), productPrefab, targets);
         Target.ParkingPanel = ParkingPanel;
         Target.QuestCompletePanel = QuestComplete.gameObject;
-        Controller_Building_Target second = Quest("Deliver Corn", Building.BuildingType.WINDMILL, new Vector3(50, 0, 0), new Vector3(50, 0, 150), productPrefab);
+        Controller_Building_Target second = Quest("Deliver Corn", Building.BuildingType.WINDMILL, new Vector3(50, 0, 0), new Vector3(50, 0, 150), productPrefab, targets);
         second.ParkingPanel = ParkingPanel;
         second.QuestCompletePanel = QuestComplete.gameObject;
         FarmController farm = Add<FarmController>("Farm");
-        farm.TargetController = Target.gameObject;
+        farm.TargetController = targets.gameObject;
         farm.FarmGarage = Obj("FarmGarage");
         farm.RoadBarriers = new[] { Obj("RoadBarrier") };
         farm.CoinContainer = Obj("Coins");
 
-        TruckPrefab = Truck();
-        Game.TruckPrefabs = new List<GameObject> { TruckPrefab };
+        Game.TruckPrefabs = Trucks;
     }
 
-    static Controller_Building_Target Quest(string name, Building.BuildingType building, Vector3 start, Vector3 target, GameObject product)
+    static Controller_Building_Target Quest(string name, Building.BuildingType building, Vector3 start, Vector3 target, GameObject product, Transform targets)
     {
         QuestData quest = new QuestData { QuestName = name, DeliveryCount = 3, MoneyReward = 900, TimeReward = 30, ProductPrefab = product, productToPickUp = Products.ProductType.WHEAT, TimeFor3Stars = 60, TimeFor2Stars = 90, TimeFor1Stars = 120 };
         GameObject startPoint = Obj(name + " Start");
@@ -219,13 +231,57 @@ public static class Scenes
         Obj("WayPoint1", startPoint.transform).transform.position = start + new Vector3(0, 0, 5);
         Obj("WayPoint2", startPoint.transform).transform.position = start + new Vector3(0, 0, 10);
         quest.QuestStartPosition = startPoint.transform;
-        Controller_Building_Target building_target = Add<Controller_Building_Target>(building.ToString());
+        Controller_Building_Target building_target = Add<Controller_Building_Target>(building.ToString(), targets);
         building_target.buildingType = building;
         building_target.gameObject.AddComponent<Collider>();
         building_target.transform.position = target;
         quest.Target = building_target.transform;
         Quests.Quests.Add(quest);
         return building_target;
+    }
+
+    // The Garage: the ramp with the trucks, their cards, the buy and upgrade panels with the upgrade
+    // window's rows, and the ramp's rotate and zoom buttons.
+    static void GarageScene()
+    {
+        Add<Camera>("Main Camera", null, "MainCamera").transform.position = new Vector3(0, 3, -7);
+        Garage = Add<Controller_Garage>("GarageController");
+        Garage.Ramp = Obj("Ramp");
+        Garage.TruckPrefabs = Trucks;
+        Transform ui = Obj("Canvas").transform;
+        for (int i = 0; i < Cards.Length; i++)
+        {
+            Cards[i] = Add<Controller_TruckContainer>("Truck" + i, ui);
+            Cards[i].OwnedMark = Obj("Owned", Cards[i].transform);
+            Cards[i].SelectedMark = Obj("Selected", Cards[i].transform);
+            Garage.TruckUIContainer.Add(Cards[i].gameObject);
+        }
+        Buy = Add<Garage_Truck_Buy>("BuyPanel", ui);
+        Buy.BuyValueText = Add<Text>("Price", Buy.transform);
+        Garage.BuyPanel = Buy.gameObject;
+        Upgrade = Add<Garage_Truck_Upgrade>("UpgradePanel", ui);
+        Upgrade.UpgradeBars = Bars(Upgrade.transform);
+        Garage.UpgradePanel = Upgrade.gameObject;
+        Upgrade.UpgradeWindow = Add<Controller_UpgradeWindow>("UpgradeWindow", ui).gameObject;
+        for (int i = 0; i < Parts.Length; i++)
+        {
+            Parts[i] = Add<TruckUpgradeParts>("Part" + i, Upgrade.UpgradeWindow.transform);
+            Parts[i].UpgradePart = (TruckUpgradeParts.UpgradeParts)i;
+            Parts[i].LevelBar = Add<Controller_UpgradeLevelBar>("Bar", Parts[i].transform);
+            Bars(Parts[i].LevelBar.transform);
+        }
+        Left = Add<Controller_UI_RampRotator>("RotateLeft", ui);
+        Right = Add<Controller_UI_RampRotator>("RotateRight", ui);
+        Right.ButtonType = Controller_UI_RampRotator.ButtonTypes.DIRECTION_RIGHT;
+        Left.RampRotationSound = Right.RampRotationSound = new AudioClip();
+        ZoomOut = Add<Controller_UI_RampZoom>("ZoomOut", ui);
+    }
+
+    static Image[] Bars(Transform parent)
+    {
+        Image[] bars = new Image[10];
+        for (int i = 0; i < bars.Length; i++) bars[i] = Add<Image>("Bar" + i, parent);
+        return bars;
     }
 
     // The stock truck: body, two axles of wheel colliders with their visuals, tail lights, and the load bed

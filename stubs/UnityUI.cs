@@ -5,6 +5,7 @@ using System.Collections.Generic;
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
 
     public class UnityEvent
     {
@@ -12,6 +13,13 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction call) { calls.Add(call); }
         public void RemoveAllListeners() { calls.Clear(); }
         public void Invoke() { foreach (UnityAction call in calls.ToArray()) call(); }
+    }
+
+    public class UnityEvent<T0>
+    {
+        List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
+        public void AddListener(UnityAction<T0> call) { calls.Add(call); }
+        public void Invoke(T0 arg0) { foreach (UnityAction<T0> call in calls.ToArray()) call(arg0); }
     }
 }
 
@@ -43,7 +51,14 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
 
-    public class Slider : Selectable { public float value; }
+    public class Slider : Selectable
+    {
+        public class SliderEvent : Events.UnityEvent<float> { }
+        public SliderEvent onValueChanged = new SliderEvent();
+        float m_Value;
+        // A new value raises onValueChanged, as in Unity.
+        public float value { get { return m_Value; } set { if (m_Value != value) { m_Value = value; onValueChanged.Invoke(value); } } }
+    }
 }
 
 namespace UnityEngine.EventSystems

@@ -79,9 +79,7 @@ public class GameSceneTests : GameTest
         Assert.Equal(front.torque, rear.torque);
         Assert.True(front.torque > 0);
 
-        GameObject gear = GameObject.Find("GearSlider");
-        gear.GetComponent<Slider>().value = 0;
-        gear.GetComponent<GearSelect>().SliderValueChange();
+        GameObject.Find("GearSlider").GetComponent<Slider>().value = 0;
         Host.Step(Frame);
         Assert.Equal(-1, car.transmission.gear);
         Assert.True(rear.torque < 0);
@@ -261,7 +259,9 @@ public class GameSceneTests : GameTest
         Controller_Game.GameOver();
         panel.N_GarageButton.onClick.Invoke();
         Host.Step(Frame);
+        Host.Step(Frame);
         Assert.Equal("Garage", Application.loadedLevelName);
+        Assert.True(Scenes.Cards[0].OwnedMark.activeSelf && Scenes.Garage.ActiveTruck != null);
 
         GooglePlayConnection.instance.connect();
         FreeDrive();
@@ -375,7 +375,7 @@ public class GameSceneTests : GameTest
     public void FarmByModeAndTheChaosFuelGaugesPlace()
     {
         FreeDrive();
-        Assert.False(Scenes.Target.gameObject.activeSelf);
+        Assert.False(Scenes.Target.gameObject.activeInHierarchy || Scenes.Quests.Quests[1].Target.gameObject.activeInHierarchy);
         Assert.False(GameObject.Find("Coins") == null);
         Assert.True(GameObject.Find("FarmGarage") == null && GameObject.Find("RoadBarrier") == null);
         Assert.Equal(new Vector2(0.44f, 0.9f), Scenes.FuelGauge.GetComponent<RectTransform>().anchorMin);
@@ -383,7 +383,7 @@ public class GameSceneTests : GameTest
         PlayerPrefs.SetInt("StartedQuest", 1);
         Load("Game");
         Assert.True(GameObject.Find("Coins") == null);
-        Assert.True(Scenes.Target.gameObject.activeSelf && GameObject.Find("FarmGarage") != null);
+        Assert.True(Scenes.Target.gameObject.activeInHierarchy && GameObject.Find("FarmGarage") != null);
         Assert.Equal(Vector2.zero, Scenes.FuelGauge.GetComponent<RectTransform>().anchorMin);
     }
 

@@ -15,7 +15,6 @@ public abstract class GameTest
         Controller_UI_INPUT.AWD_Active = false;
         Controller_UI_Fuel.FuelStatus = 1;
         Scenes.Register();
-        Host.AddScene("Garage", GarageScene.Build);
     }
 
     /// <summary>Loads a scene at the end of a frame, then runs its first frame.</summary>

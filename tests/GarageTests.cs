@@ -4,29 +4,27 @@ using Xunit;
 
 public class GarageTests : GameTest
 {
-    static Controller_TruckContainer[] Cards { get { return GarageScene.Cards; } }
-
     [Fact]
     public void Garage_TheCardsShowTheOwnedAndSelectedTrucksAndAClickShowsTheTruckWithItsPanel()
     {
         Load("Garage");
-        Assert.True(Cards[0].OwnedMark.activeSelf && Cards[0].SelectedMark.activeSelf);
-        Assert.False(Cards[1].OwnedMark.activeSelf || Cards[1].SelectedMark.activeSelf);
-        GameObject truck = GarageScene.Garage.ActiveTruck;
-        Assert.Same(GarageScene.Garage.Ramp.transform, truck.transform.parent);
+        Assert.True(Scenes.Cards[0].OwnedMark.activeSelf && Scenes.Cards[0].SelectedMark.activeSelf);
+        Assert.False(Scenes.Cards[1].OwnedMark.activeSelf || Scenes.Cards[1].SelectedMark.activeSelf);
+        GameObject truck = Scenes.Garage.ActiveTruck;
+        Assert.Same(Scenes.Garage.Ramp.transform, truck.transform.parent);
         Assert.Equal(RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ, truck.GetComponent<Rigidbody>().constraints);
-        Assert.True(GarageScene.Upgrade.gameObject.activeSelf);
-        Assert.False(GarageScene.Buy.gameObject.activeSelf);
+        Assert.True(Scenes.Upgrade.gameObject.activeSelf);
+        Assert.False(Scenes.Buy.gameObject.activeSelf);
         Assert.True(Logged("Analytics: view TG_Garage"));
 
-        Cards[1].OnPointerClick(null);
+        Scenes.Cards[1].OnPointerClick(null);
         Host.Step(Frame);
         Assert.True(truck == null);
-        Assert.True(GarageScene.Buy.gameObject.activeSelf);
-        Assert.False(GarageScene.Upgrade.gameObject.activeSelf);
-        Assert.Equal("5000", GarageScene.Buy.BuyValueText.text);
+        Assert.True(Scenes.Buy.gameObject.activeSelf);
+        Assert.False(Scenes.Upgrade.gameObject.activeSelf);
+        Assert.Equal("5000", Scenes.Buy.BuyValueText.text);
         Assert.Equal(0, PlayerPrefs.GetInt("SelectedTruckID"));
-        Assert.True(Cards[0].SelectedMark.activeSelf);
+        Assert.True(Scenes.Cards[0].SelectedMark.activeSelf);
     }
 
     [Fact]
@@ -34,8 +32,8 @@ public class GarageTests : GameTest
     {
         Load("Garage");
         PlayerPrefs.SetInt("UserMoney", 4000);
-        Cards[1].OnPointerClick(null);
-        GarageScene.Buy.OnPointerClick(null);
+        Scenes.Cards[1].OnPointerClick(null);
+        Scenes.Buy.OnPointerClick(null);
         Assert.True(Logged("Dialog: Not enough Money!: Price: $5000\nYou need $1000 more."));
         Assert.Equal(4000, PlayerPrefs.GetInt("UserMoney"));
         Assert.Equal(0, PlayerPrefs.GetInt("Truck_L_1_Owned"));
@@ -45,13 +43,20 @@ public class GarageTests : GameTest
 
         Load("Garage");
         PlayerPrefs.SetInt("UserMoney", 6000);
-        Cards[1].OnPointerClick(null);
-        GarageScene.Buy.OnPointerClick(null);
+        Scenes.Cards[1].OnPointerClick(null);
+        Scenes.Buy.OnPointerClick(null);
         Assert.Equal(1000, PlayerPrefs.GetInt("UserMoney"));
         Assert.Equal(1, PlayerPrefs.GetInt("SelectedTruckID"));
-        Assert.True(GarageScene.Upgrade.gameObject.activeSelf);
-        Assert.True(Cards[1].OwnedMark.activeSelf && Cards[1].SelectedMark.activeSelf);
-        Assert.False(Cards[0].SelectedMark.activeSelf);
+        Assert.True(Scenes.Upgrade.gameObject.activeSelf);
+        Assert.True(Scenes.Cards[1].OwnedMark.activeSelf && Scenes.Cards[1].SelectedMark.activeSelf);
+        Assert.False(Scenes.Cards[0].SelectedMark.activeSelf);
+
+        // The bought truck drives in the Game scene.
+        PlayerPrefs.SetInt("StartedQuest", 0);
+        Load("Game");
+        Controller_UI_INPUT.HorizontalInput = 1;
+        Host.Run(0.2f);
+        Assert.True(Car.axleInfos[1].torque > 0);
     }
 
     [Fact]
@@ -59,8 +64,8 @@ public class GarageTests : GameTest
     {
         Load("Garage");
         PlayerPrefs.SetInt("UserMoney", 2500);
-        GarageScene.Upgrade.OnPointerClick(null);
-        TruckUpgradeParts engine = GarageScene.Parts[0];
+        Scenes.Upgrade.OnPointerClick(null);
+        TruckUpgradeParts engine = Scenes.Parts[0];
         engine.OnPointerClick(null);
         engine.OnPointerClick(null);
         Assert.Equal(500, PlayerPrefs.GetInt("UserMoney"));
@@ -82,8 +87,8 @@ public class GarageTests : GameTest
         Assert.Equal(100000, PlayerPrefs.GetInt("UserMoney"));
         Host.Step(Frame);
         // 39 levels over five parts score 7: eight bars light.
-        Assert.Equal(Color.green, GarageScene.Upgrade.UpgradeBars[7].color);
-        Assert.Equal(Color.gray, GarageScene.Upgrade.UpgradeBars[8].color);
+        Assert.Equal(Color.green, Scenes.Upgrade.UpgradeBars[7].color);
+        Assert.Equal(Color.gray, Scenes.Upgrade.UpgradeBars[8].color);
 
         PlayerPrefs.SetInt("StartedQuest", 0);
         Load("Game");
@@ -94,7 +99,7 @@ public class GarageTests : GameTest
         Assert.Equal(125, car.fuel.CurrentFuelValue, 3);
         Assert.Equal(0.297f, car.fuel.FuelUsingProRPM, 4);
         Assert.Equal(800, Truck.GetComponent<Rigidbody>().mass, 2);
-        Assert.Equal(1000, Scenes.TruckPrefab.GetComponent<CarController>().engine.powerArray[3]);
+        Assert.Equal(1000, Scenes.Trucks[0].GetComponent<CarController>().engine.powerArray[3]);
     }
 
     [Fact]
@@ -102,8 +107,8 @@ public class GarageTests : GameTest
     {
         Load("Garage");
         Host.Run(0.6f);
-        Controller_UI_RampRotator left = GarageScene.Left;
-        Assert.Same(left.AS, GarageScene.Right.AS);
+        Controller_UI_RampRotator left = Scenes.Left;
+        Assert.Same(left.AS, Scenes.Right.AS);
         left.OnPointerDown(null);
         Assert.True(left.AS.isPlaying && left.AS.loop);
         Assert.Same(left.RampRotationSound, left.AS.played[0]);
@@ -111,10 +116,10 @@ public class GarageTests : GameTest
         left.OnPointerUp(null);
         Host.Run(1f);
         Assert.False(left.AS.isPlaying);
-        Vector3 forward = GarageScene.Garage.Ramp.transform.forward;
+        Vector3 forward = Scenes.Garage.Ramp.transform.forward;
         Assert.Equal(25, System.Math.Atan2(forward.x, forward.z) * 180 / System.Math.PI, 1);
 
-        GarageScene.ZoomOut.OnPointerDown(null);
+        Scenes.ZoomOut.OnPointerDown(null);
         Host.Run(1f);
         AssertNear(new Vector3(0, 4, -9), Camera.main.transform.position);
         Host.Run(2f);
