@@ -113,6 +113,8 @@ public class AdsAndMenuTests : GameTest
         Assert.Equal("MainMenu", Application.loadedLevelName);
 
         button.OnPointerClick(null);
+        // The player reads the dialog past the click's three seconds before Login.
+        Host.Run(3.5f);
         AndroidDialog.Shown.Answer(AndroidDialogResult.YES);
         Host.Step(Frame);
         Assert.Equal(10000, PlayerPrefs.GetInt("UserMoney"));

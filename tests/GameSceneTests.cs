@@ -141,15 +141,29 @@ public class GameSceneTests : GameTest
         Assert.Equal(56, car.fuel.CurrentFuelValue, 3);
         Assert.False(panel.gameObject.activeSelf);
 
-        // Plus stops short of a full tank; the chosen top-up stays from the last visit.
+        // The next visit starts from nothing: closing at once buys nothing.
+        Scenes.GasStation.SendMessage("OnTriggerEnter", truck);
+        panel.CloseButton.onClick.Invoke();
+        Assert.Equal(988, PlayerPrefs.GetInt("UserMoney"));
+        Assert.Equal(56, car.fuel.CurrentFuelValue, 3);
+
+        // Plus stops short of a full tank.
         Scenes.GasStation.SendMessage("OnTriggerEnter", truck);
         Controller_UI_Fuel.changeFuelStatus(0.915f, 0);
-        panel.PlusButton.onClick.Invoke();
-        panel.PlusButton.onClick.Invoke();
-        panel.PlusButton.onClick.Invoke();
+        for (int i = 0; i < 9; i++) panel.PlusButton.onClick.Invoke();
         Assert.Equal("$16", panel.FuelPriceValue.text);
+        // Too little money buys nothing, says what is missing and keeps the panel open.
+        PlayerPrefs.SetInt("UserMoney", 10);
+        panel.CloseButton.onClick.Invoke();
+        Assert.True(Logged("You need $6 more."));
         Controller_UI_Fuel.changeFuelStatus(0.5f, 0);
         Host.Step(Frame);
+        panel.FullFillButton.onClick.Invoke();
+        Assert.True(Logged("You need $90 more."));
+        Assert.Equal(10, PlayerPrefs.GetInt("UserMoney"));
+        Assert.Equal(56, car.fuel.CurrentFuelValue, 3);
+        Assert.True(panel.gameObject.activeSelf);
+        PlayerPrefs.SetInt("UserMoney", 988);
         panel.FullFillButton.onClick.Invoke();
         Assert.Equal(888, PlayerPrefs.GetInt("UserMoney"));
         Assert.Equal(100, car.fuel.CurrentFuelValue);
@@ -239,6 +253,10 @@ public class GameSceneTests : GameTest
         panel.NextLevelButton.onClick.Invoke();
         Assert.Equal(2, PlayerPrefs.GetInt("StartedQuest"));
         Assert.Equal("Deliver Corn", Scenes.QuestPanel.QuestName.text);
+        // Play starts only the quest shown.
+        Scenes.QuestPanel.PlayButton.onClick.Invoke();
+        Assert.True(Scenes.Quests.Quests[1].QuestStarted);
+        Assert.False(quest.QuestStarted);
         panel.gameObject.SetActive(true);
         panel.BonusButton.onClick.Invoke();
         Host.Step(Frame);
@@ -406,6 +424,11 @@ public class GameSceneTests : GameTest
         Host.Run(4f);
         // The reward is rounded down per product: 1000 / 3 * 3.
         Assert.Equal(999, PlayerPrefs.GetInt("UserMoney"));
+        // A faster replay lights every star again.
+        panel.gameObject.SetActive(false);
+        quest.QuestTimer = 30;
+        panel.gameObject.SetActive(true);
+        Assert.Equal(Color.white, panel.Star3.color);
 
         panel.gameObject.SetActive(false);
         PlayerPrefs.SetInt("StartedQuest", 2);

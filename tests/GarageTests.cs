@@ -86,9 +86,15 @@ public class GarageTests : GameTest
         Assert.Equal(10, PlayerPrefs.GetInt("Truck_L_0_Upgrade_ENGINE"));
         Assert.Equal(100000, PlayerPrefs.GetInt("UserMoney"));
         Host.Step(Frame);
-        // 39 levels over five parts score 7: eight bars light.
-        Assert.Equal(Color.green, Scenes.Upgrade.UpgradeBars[7].color);
-        Assert.Equal(Color.gray, Scenes.Upgrade.UpgradeBars[8].color);
+        // 39 levels over five parts score 7: seven bars light.
+        Assert.Equal(Color.green, Scenes.Upgrade.UpgradeBars[6].color);
+        Assert.Equal(Color.gray, Scenes.Upgrade.UpgradeBars[7].color);
+        PlayerPrefs.SetInt("Truck_L_0_Upgrade_FUELTANK", 10);
+        PlayerPrefs.SetInt("Truck_L_0_Upgrade_WEIGHT", 10);
+        Host.Step(Frame);
+        Assert.Equal(Color.green, Scenes.Upgrade.UpgradeBars[9].color);
+        PlayerPrefs.SetInt("Truck_L_0_Upgrade_FUELTANK", 5);
+        PlayerPrefs.SetInt("Truck_L_0_Upgrade_WEIGHT", 4);
 
         PlayerPrefs.SetInt("StartedQuest", 0);
         Load("Game");

@@ -27,9 +27,9 @@ public class SmallScriptTests : GameTest
         Assert.NotEqual(Vector3.zero, shake.transform.position);
         Host.Run(0.32f);
         Assert.True(shake.shake <= 0);
-        Vector3 settled = shake.transform.position;
+        Assert.Equal(Vector3.zero, shake.transform.position);
         Host.Run(0.2f);
-        Assert.Equal(settled, shake.transform.position);
+        Assert.Equal(Vector3.zero, shake.transform.position);
     }
 
     [Fact]

@@ -21,10 +21,11 @@ public class CameraShake : MonoBehaviour
     {
         if (shake > 0)
         {
-            transform.position += Random.insideUnitSphere * shakeAmount;
+            transform.position = originalPos + Random.insideUnitSphere * shakeAmount;
             // The shake value counts down in seconds scaled by decreaseFactor. A value of 0.5 at
-            // factor 1 lasts about half a second.
+            // factor 1 lasts about half a second; then the camera is back where it was.
             shake -= Time.deltaTime * decreaseFactor;
+            if (shake <= 0) transform.position = originalPos;
         }
     }
 

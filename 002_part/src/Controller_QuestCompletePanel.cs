@@ -81,6 +81,11 @@ public class Controller_QuestCompletePanel : MonoBehaviour
         // 999. DeliveryCount must not be 0.
         RewardedMoney = SelectedQuest.MoneyReward / SelectedQuest.DeliveryCount * Controller_UI_Freight.FreightCount;
 
+        // Every showing starts with all stars lit; the rating below blacks out the missed ones.
+        Star1.color = Color.white;
+        Star2.color = Color.white;
+        Star3.color = Color.white;
+
         // Requires TimeFor3Stars <= TimeFor2Stars <= TimeFor1Stars. Star keys are only ever set to
         // 1, so a slower replay never removes stars already earned.
         if (SelectedQuest.QuestTimer <= SelectedQuest.TimeFor3Stars)
@@ -151,7 +156,7 @@ public class Controller_QuestCompletePanel : MonoBehaviour
                                         (Mathf.Floor(SelectedQuest.QuestTimer / 60)),
                                         (Mathf.Floor(SelectedQuest.QuestTimer) % 60));
 
-                QuestRewardMoney.text = Mathf.Lerp(0, RewardedMoney, RewardedMoney / 3f * 1 * Time.deltaTime).ToString();
+                QuestRewardMoney.text = Mathf.RoundToInt(Mathf.Lerp(0, RewardedMoney, 1 - SelectedQuest.QuestTimer / (CalculationSpeed * 3))).ToString();
             }
             else
             {

@@ -49,6 +49,8 @@ public class Controller_QuestPanel : MonoBehaviour
 		MoneyReward.text = QD.MoneyReward.ToString();
 		TimeReward.text = QD.TimeReward.ToString();
 
+	    // Only the quest shown now starts with Play.
+	    PlayButton.onClick.RemoveAllListeners();
 	    PlayButton.onClick.AddListener(()=> StartQuest(QD));
 	}
 

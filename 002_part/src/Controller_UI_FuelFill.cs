@@ -42,10 +42,15 @@ public class Controller_UI_FuelFill : MonoBehaviour {
 	private void FullFill() {
 		int FuelFillCost = (int)(FuelFillRate * FuelPrice);
 		int CurrentUserMoney = PlayerPrefs.GetInt ("UserMoney");
+		if (FuelFillCost > CurrentUserMoney) {
+			MoneyDialogController.OpenDialog(FuelFillCost, "");
+			return;
+		}
 		int FinalUserMoney = CurrentUserMoney - FuelFillCost;
 		PlayerPrefs.SetInt ("UserMoney", FinalUserMoney);
 		PlayerPrefs.Save ();
 		PlayerTruckController.fuel.CurrentFuelValue = PlayerTruckController.fuel.MaxFuelValue;
+		FillRate = 0;
 		this.gameObject.SetActive(false);
 	}
 	
@@ -60,15 +65,21 @@ public class Controller_UI_FuelFill : MonoBehaviour {
 	}
 	
 	private void ClosePanel () {
-		// Charges for and adds FillRate: 0.25 costs 50 and adds a quarter of MaxFuelValue.
+		// Charges for and adds FillRate: 0.25 costs 50 and adds a quarter of MaxFuelValue. The next
+		// visit starts from 0; too little money buys nothing and keeps the panel open.
 		int FuelFillCost = Mathf.RoundToInt(FillRate * FuelPrice);
 		FuelPriceValue.text = "$" + FuelFillCost;
 		int CurrentUserMoney = PlayerPrefs.GetInt ("UserMoney");
+		if (FuelFillCost > CurrentUserMoney) {
+			MoneyDialogController.OpenDialog(FuelFillCost, "");
+			return;
+		}
 		int FinalUserMoney = CurrentUserMoney - FuelFillCost;
 		PlayerPrefs.SetInt ("UserMoney", FinalUserMoney);
 		PlayerPrefs.Save ();
 		
 		PlayerTruckController.fuel.CurrentFuelValue = PlayerTruckController.fuel.CurrentFuelValue + PlayerTruckController.fuel.MaxFuelValue * FillRate;
+		FillRate = 0;
 		
 		this.gameObject.SetActive(false);
 	}

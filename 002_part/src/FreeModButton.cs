@@ -19,6 +19,8 @@ public class FreeModButton : MonoBehaviour, IPointerClickHandler
 
     private bool BClicked = false;
 
+    private bool LoginRequested = false;
+
     private int RewardMoney = 10000;
     void Start()
     {
@@ -101,6 +103,7 @@ public class FreeModButton : MonoBehaviour, IPointerClickHandler
         {
             case AndroidDialogResult.YES:
                 Frame.CrossFadeColor(Color.yellow, 1f, true, false);
+                LoginRequested = true;
                 // Sign-in happens asynchronously; the reward comes through OnPlayerConnected.
                 SA_Singleton<GooglePlayConnection>.Instance.connect();
                 break;
@@ -114,9 +117,8 @@ public class FreeModButton : MonoBehaviour, IPointerClickHandler
     void OnPlayerConnected()
     {
         Debug.Log("OnPlayerConnected BClicked: " + BClicked + " ");
-        // Rewards only a connection arriving within three seconds of a click; a later sign-in does
-        // nothing here.
-        if (BClicked)
+        // Rewards only a connection that Login on this button asked for, however long it takes.
+        if (LoginRequested)
         {
             AddReward();
         }

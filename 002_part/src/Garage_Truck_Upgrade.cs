@@ -73,15 +73,18 @@ public class Garage_Truck_Upgrade : MonoBehaviour, IPointerClickHandler {
 		if(scoreDivede>=10)
 		{
 			//all looks green
+			for (int i = 0; i < 10; i++) {
+
+				UpgradeBars[i].color = Color.green;
+			}
 		}
 		else if(scoreDivede>=1)
 		{
 			//Make some green
 			for (int i = 0; i < 10; i++) {
 
-					// Uses <= so one more bar than the score turns green; a score of 9 lights all
-					// ten.
-					if(i<=scoreDivede)
+					// As many bars as the score turn green; a score of 9 lights nine.
+					if(i<scoreDivede)
 					{
 						UpgradeBars[i].color = Color.green;
 					}
