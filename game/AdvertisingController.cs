@@ -103,28 +103,28 @@ public class AdvertisingController : MonoBehaviour{
 	/// This is true when AdMob, the default Unity Ads placement or StartApp has an ad ready.
 	/// </summary>
 	public bool AnyInterstitialReady(){
-		bool Info=false;
+		bool ready=false;
 		
 		if(AdMobInterstisialsAdReady){
-			Info=true;
+			ready=true;
 		} else if (Advertisement.IsReady()) {
-			Info=true;
+			ready=true;
 		} else if(StartAppInterstisialsAdReady){
-			Info=true;
+			ready=true;
 		} 
-		return Info;
+		return ready;
 	}
 	
 	public bool AnyRewardedVideoReady(){
-		bool Info=false;		
+		bool ready=false;		
 		if (Advertisement.IsReady("rewardedVideoZone")) {
-			Info=true;		
+			ready=true;		
 		} else if(VungleAdReady){
-			Info=true;		
+			ready=true;		
 		} else if(StartAppInterstisialsAdReady){
-			Info=true;		
+			ready=true;		
 		}
-		return Info;
+		return ready;
 	}
 
 	void OnInterstisialsLoaded() {

@@ -126,9 +126,9 @@ public class Fuel
 
         CurrentFuelValue = Mathf.Clamp(CurrentFuelValue - consumption, 0, MaxFuelValue);
         // Fill fraction 0..1. With 50 of 100 left: 50/1/100 = 0.5.
-        float calc = CurrentFuelValue / FuelProzent / 100;
+        float fillFraction = CurrentFuelValue / FuelProzent / 100;
         // The displayed use averages this call with the previous one to smooth it.
-        Controller_UI_Fuel.changeFuelStatus(calc, (lastConsumption + consumption) / 2);
+        Controller_UI_Fuel.changeFuelStatus(fillFraction, (lastConsumption + consumption) / 2);
         lastConsumption = consumption;
     }
 }
@@ -228,22 +228,22 @@ public class TruckUpgrades
                 WheelInfo leftWheel = axleInfo.leftWheel;
                 WheelInfo rightWheel = axleInfo.rightWheel;
 
-                WheelCollider wcl = leftWheel.collider;
-                WheelFrictionCurve wclFScl = wcl.forwardFriction;
+                WheelCollider leftCollider = leftWheel.collider;
+                WheelFrictionCurve leftFriction = leftCollider.forwardFriction;
                 // The factor is capped at 0.5, so levels 1 to 50 all halve extremumSlip. Level 60
                 // gives 0.4, and it bottoms at 0.01.
-                wclFScl.extremumSlip = wclFScl.extremumSlip * Mathf.Clamp(1f - (lvl * 1f / 100f), 0.01f, 0.5f);
+                leftFriction.extremumSlip = leftFriction.extremumSlip * Mathf.Clamp(1f - (lvl * 1f / 100f), 0.01f, 0.5f);
 
                 // WheelFrictionCurve is a struct, so the edited copy must be assigned back to take
                 // effect.
-                wcl.forwardFriction = wclFScl;
-                leftWheel.collider = wcl;
+                leftCollider.forwardFriction = leftFriction;
+                leftWheel.collider = leftCollider;
 
-                WheelCollider wcr = rightWheel.collider;
-                WheelFrictionCurve wcrFScr = wcr.forwardFriction;
-                wcrFScr.extremumSlip = wcrFScr.extremumSlip * Mathf.Clamp(1f - (lvl * 1f / 100f), 0.01f, 0.5f);
-                wcr.forwardFriction = wcrFScr;
-                rightWheel.collider = wcr;
+                WheelCollider rightCollider = rightWheel.collider;
+                WheelFrictionCurve rightFriction = rightCollider.forwardFriction;
+                rightFriction.extremumSlip = rightFriction.extremumSlip * Mathf.Clamp(1f - (lvl * 1f / 100f), 0.01f, 0.5f);
+                rightCollider.forwardFriction = rightFriction;
+                rightWheel.collider = rightCollider;
 
 
                 axleInfos[count].leftWheel = leftWheel;

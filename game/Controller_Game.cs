@@ -27,7 +27,7 @@ public class Controller_Game : MonoBehaviour {
 	/// Static so the static GameOver can reach it; it is set again in Start whenever the scene
 	/// loads.
 	/// </summary>
-	public static GameObject UI_GameOverlPanel;
+	public static GameObject UI_GameOverPanel;
 	public GameObject PlayerTruck;
 		
 	public QuestData SelectedQuest;
@@ -48,8 +48,8 @@ public class Controller_Game : MonoBehaviour {
 		
 		// The panel must be active in the scene when this runs, because FindGameObjectWithTag does
 		// not find inactive objects; it is hidden right after.
-		UI_GameOverlPanel = GameObject.FindGameObjectWithTag("GameOverPanel");
-		UI_GameOverlPanel.SetActive(false);
+		UI_GameOverPanel = GameObject.FindGameObjectWithTag("GameOverPanel");
+		UI_GameOverPanel.SetActive(false);
 		ResetGame();
 		
 	}
@@ -199,7 +199,7 @@ public class Controller_Game : MonoBehaviour {
 		}
 		
 		// Listeners run after the game over panel is shown.
-		UI_GameOverlPanel.SetActive(true);
+		UI_GameOverPanel.SetActive(true);
 		
 		if (Event_On_Game_Over != null) {
 			Event_On_Game_Over();

@@ -31,7 +31,7 @@ public class Controller_Leaderboard : MonoBehaviour {
             // the submit.
             Invoke("SubmitPlayerScore", 2);
             Invoke("LoadPlayerScores", 3);
-            GooglePlayManager.ActionScoreSubmited += OnScoreSbumitted;
+            GooglePlayManager.ActionScoreSubmited += OnScoreSubmitted;
             GooglePlayManager.ActionScoreRequestReceived += ActionScoreRequestReceived;
         }
     }
@@ -39,7 +39,7 @@ public class Controller_Leaderboard : MonoBehaviour {
     void OnDisable()
     {
         GooglePlayManager.ActionScoreRequestReceived -= ActionScoreRequestReceived;
-        GooglePlayManager.ActionScoreSubmited -= OnScoreSbumitted;
+        GooglePlayManager.ActionScoreSubmited -= OnScoreSubmitted;
     }
 
     void SubmitPlayerScore()
@@ -52,7 +52,7 @@ public class Controller_Leaderboard : MonoBehaviour {
 		SA_Singleton<GooglePlayManager>.instance.LoadPlayerCenteredScores( LEADERBOARD_ID, displayTime, displayCollection, 7);
 	}
 
-	void OnScoreSbumitted(GP_GamesResult result)
+	void OnScoreSubmitted(GP_GamesResult result)
     {
 	}
 
@@ -66,10 +66,10 @@ public class Controller_Leaderboard : MonoBehaviour {
         List<GPScore> scores = loadedLeaderBoard.GetScoresList(displayTime, displayCollection);
         GPScore pScore = loadedLeaderBoard.GetCurrentPlayerScore(displayTime, displayCollection);
 
-        UpdateScoresDisaplay();
+        UpdateScoresDisplay();
 	}
 
-    void UpdateScoresDisaplay()
+    void UpdateScoresDisplay()
     {
         if (loadedLeaderBoard != null)
         {

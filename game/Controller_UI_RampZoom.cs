@@ -34,18 +34,18 @@ public class Controller_UI_RampZoom : MonoBehaviour, IPointerDownHandler, IPoint
             {
                 // Zooming out moves back 2 units/s and up 1 unit/s, kept within Z -10..-4 and Y
                 // 1..6; each axis clamps on its own, so one can stop while the other still moves.
-                float MinZ = Mathf.Clamp(Camera.main.transform.position.z - 2 * Time.deltaTime, -10, -4);
-                float MinY = Mathf.Clamp(Camera.main.transform.position.y + 1 * Time.deltaTime, 1, 6);
+                float NewZ = Mathf.Clamp(Camera.main.transform.position.z - 2 * Time.deltaTime, -10, -4);
+                float NewY = Mathf.Clamp(Camera.main.transform.position.y + 1 * Time.deltaTime, 1, 6);
 
-                Camera.main.transform.position = new Vector3(Camera.main.transform.position.x, MinY, MinZ);
+                Camera.main.transform.position = new Vector3(Camera.main.transform.position.x, NewY, NewZ);
             }
             else if (ButtonType == ButtonTypes.ZOOM_IN)
             {
                 // Mirror of zoom out, within the same limits.
-                float MinZ = Mathf.Clamp(Camera.main.transform.position.z + 2 * Time.deltaTime, -10, -4);
-                float MinY = Mathf.Clamp(Camera.main.transform.position.y - 1 * Time.deltaTime, 1, 6);
+                float NewZ = Mathf.Clamp(Camera.main.transform.position.z + 2 * Time.deltaTime, -10, -4);
+                float NewY = Mathf.Clamp(Camera.main.transform.position.y - 1 * Time.deltaTime, 1, 6);
 
-                Camera.main.transform.position = new Vector3(Camera.main.transform.position.x, MinY, MinZ); 
+                Camera.main.transform.position = new Vector3(Camera.main.transform.position.x, NewY, NewZ); 
             }
         }
     }

@@ -58,7 +58,7 @@ public class Controller_UI_Timer : MonoBehaviour
             SelectedQuest.QuestTimer += 1 * Time.deltaTime;
 
             float ProgressBarFillAmount = 1;
-            float val = SelectedQuest.TimeFor1Stars;
+            float TimeLeft = SelectedQuest.TimeFor1Stars;
             if (SelectedQuest.QuestTimer > SelectedQuest.TimeFor3Stars && QuestStars == 3)
             {
                 QuestStars = 2;
@@ -89,17 +89,17 @@ public class Controller_UI_Timer : MonoBehaviour
             switch (QuestStars)
             {
                 case 1:
-                    val = (SelectedQuest.TimeFor1Stars - SelectedQuest.TimeFor2Stars) - (SelectedQuest.QuestTimer - SelectedQuest.TimeFor2Stars);
+                    TimeLeft = (SelectedQuest.TimeFor1Stars - SelectedQuest.TimeFor2Stars) - (SelectedQuest.QuestTimer - SelectedQuest.TimeFor2Stars);
                     // Dividing by width/100 and then by 100 equals dividing by the band width.
-                    ProgressBarFillAmount = val / ((SelectedQuest.TimeFor1Stars - SelectedQuest.TimeFor2Stars) / 100) / 100;
+                    ProgressBarFillAmount = TimeLeft / ((SelectedQuest.TimeFor1Stars - SelectedQuest.TimeFor2Stars) / 100) / 100;
                     break;
                 case 2:
-                    val = (SelectedQuest.TimeFor2Stars - SelectedQuest.TimeFor3Stars) - (SelectedQuest.QuestTimer - SelectedQuest.TimeFor3Stars);
-                    ProgressBarFillAmount = val / ((SelectedQuest.TimeFor2Stars - SelectedQuest.TimeFor3Stars) / 100) / 100;
+                    TimeLeft = (SelectedQuest.TimeFor2Stars - SelectedQuest.TimeFor3Stars) - (SelectedQuest.QuestTimer - SelectedQuest.TimeFor3Stars);
+                    ProgressBarFillAmount = TimeLeft / ((SelectedQuest.TimeFor2Stars - SelectedQuest.TimeFor3Stars) / 100) / 100;
                     break;
                 case 3:
-                    val = SelectedQuest.TimeFor3Stars - SelectedQuest.QuestTimer;
-                    ProgressBarFillAmount = val / (SelectedQuest.TimeFor3Stars / 100) / 100;
+                    TimeLeft = SelectedQuest.TimeFor3Stars - SelectedQuest.QuestTimer;
+                    ProgressBarFillAmount = TimeLeft / (SelectedQuest.TimeFor3Stars / 100) / 100;
                     break;
             }
 

@@ -67,14 +67,14 @@ public class Controller_UserMoney : MonoBehaviour
 
     private void UpdateMoney()
     {
-        int val = 0;
+        int Difference = 0;
         if (LastValue < UserMoney)
         {
-            val = UserMoney - LastValue;
+            Difference = UserMoney - LastValue;
             // The last step is shrunk so the value lands exactly on the balance.
-            if (val < UpdateMoneyValue)
+            if (Difference < UpdateMoneyValue)
             {
-                UpdateMoneyValue = val;
+                UpdateMoneyValue = Difference;
             }
             LastValue = Mathf.Clamp(LastValue + UpdateMoneyValue, LastValue, UserMoney);
             PlayerPrefs.SetInt("UserMoneyLastValue", LastValue);
@@ -87,10 +87,10 @@ public class Controller_UserMoney : MonoBehaviour
         }
         else if (LastValue > UserMoney)
         {
-            val = LastValue - UserMoney;
-            if (val < UpdateMoneyValue)
+            Difference = LastValue - UserMoney;
+            if (Difference < UpdateMoneyValue)
             {
-                UpdateMoneyValue = val;
+                UpdateMoneyValue = Difference;
             }
             LastValue = Mathf.Clamp(LastValue - UpdateMoneyValue, UserMoney, LastValue);
             PlayerPrefs.SetInt("UserMoneyLastValue", LastValue);

@@ -17,7 +17,7 @@ public class FreeModButton : MonoBehaviour, IPointerClickHandler
 
     private AdvertisingController AC;
 
-    private bool BClicked = false;
+    private bool ButtonClicked = false;
 
     private bool LoginRequested = false;
 
@@ -58,10 +58,10 @@ public class FreeModButton : MonoBehaviour, IPointerClickHandler
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        if (!BClicked)
+        if (!ButtonClicked)
         {
             // Further clicks are ignored for three seconds.
-            BClicked = true;
+            ButtonClicked = true;
             Frame.CrossFadeColor(Color.gray, 2f, true, false);
 
             if (GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED)
@@ -94,7 +94,7 @@ public class FreeModButton : MonoBehaviour, IPointerClickHandler
 
     void clickchange()
     {
-        BClicked = false;
+        ButtonClicked = false;
     }
 
     private void OnDialogClose(AndroidDialogResult result)
@@ -116,7 +116,7 @@ public class FreeModButton : MonoBehaviour, IPointerClickHandler
 
     void OnPlayerConnected()
     {
-        Debug.Log("OnPlayerConnected BClicked: " + BClicked + " ");
+        Debug.Log("OnPlayerConnected ButtonClicked: " + ButtonClicked + " ");
         // Rewards only a connection that Login on this button asked for, however long it takes.
         if (LoginRequested)
         {

@@ -67,10 +67,10 @@ public class Garage_Truck_Upgrade : MonoBehaviour, IPointerClickHandler {
 
 		//Each upgrade is 1-10 (Avarage value, to get the truck usable this is not realy 100% fair...)
 		//So calculate all and then update the bars
-		int scoreDivede = UpgradeTotal/5;
+		int AverageScore = UpgradeTotal/5;
 
 		//0 = nothing, 5-50 shown as bars
-		if(scoreDivede>=10)
+		if(AverageScore>=10)
 		{
 			//all looks green
 			for (int i = 0; i < 10; i++) {
@@ -78,13 +78,13 @@ public class Garage_Truck_Upgrade : MonoBehaviour, IPointerClickHandler {
 				UpgradeBars[i].color = Color.green;
 			}
 		}
-		else if(scoreDivede>=1)
+		else if(AverageScore>=1)
 		{
 			//Make some green
 			for (int i = 0; i < 10; i++) {
 
 					// As many bars as the score turn green; a score of 9 lights nine.
-					if(i<scoreDivede)
+					if(i<AverageScore)
 					{
 						UpgradeBars[i].color = Color.green;
 					}
