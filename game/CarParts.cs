@@ -180,7 +180,7 @@ public class TruckUpgrades
 
     private void UpdateEngine(Engine engine)
     {
-        int lvl = PlayerPrefs.GetInt("Truck_L_" + TruckID + "_Upgrade_" + TruckUpgradeParts.UpgradeParts.ENGINE.ToString() + "", 0);
+        int lvl = PlayerPrefs.GetInt("Truck_L_" + TruckID + "_Upgrade_" + TruckUpgradeParts.UpgradeParts.ENGINE, 0);
         if (lvl > 0)
         {
             // Adds 3% per level to positive power entries only. At level 5, 100 becomes 115.
@@ -207,7 +207,7 @@ public class TruckUpgrades
 
     private void UpdateTransmission(Transmission transmission, Fuel fuel)
     {
-        int lvl = PlayerPrefs.GetInt("Truck_L_" + TruckID + "_Upgrade_" + TruckUpgradeParts.UpgradeParts.TRANSMISSION.ToString() + "", 0);
+        int lvl = PlayerPrefs.GetInt("Truck_L_" + TruckID + "_Upgrade_" + TruckUpgradeParts.UpgradeParts.TRANSMISSION, 0);
         if(lvl > 0)
         {
             float add = lvl * 1f / 100f;
@@ -219,7 +219,7 @@ public class TruckUpgrades
 
     private void UpdateWheels(System.Collections.Generic.List<AxleInfo> axleInfos)
     {
-        int lvl = PlayerPrefs.GetInt("Truck_L_" + TruckID + "_Upgrade_" + TruckUpgradeParts.UpgradeParts.WHEELS.ToString() + "", 0);
+        int lvl = PlayerPrefs.GetInt("Truck_L_" + TruckID + "_Upgrade_" + TruckUpgradeParts.UpgradeParts.WHEELS, 0);
         if(lvl > 0)
         {
             int count = 0;
@@ -256,7 +256,7 @@ public class TruckUpgrades
 
     private void UpdateFuelTank(Fuel fuel)
     {
-        int lvl = PlayerPrefs.GetInt("Truck_L_" + TruckID + "_Upgrade_" + TruckUpgradeParts.UpgradeParts.FUELTANK.ToString() + "", 0);
+        int lvl = PlayerPrefs.GetInt("Truck_L_" + TruckID + "_Upgrade_" + TruckUpgradeParts.UpgradeParts.FUELTANK, 0);
         if(lvl > 0)
         {
             // Tank grows 5% per level. At level 4, 100 becomes 120.
@@ -267,7 +267,7 @@ public class TruckUpgrades
 
     private void UpdateWeight()
     {
-        int lvl = PlayerPrefs.GetInt("Truck_L_" + TruckID + "_Upgrade_" + TruckUpgradeParts.UpgradeParts.WEIGHT.ToString() + "", 0);
+        int lvl = PlayerPrefs.GetInt("Truck_L_" + TruckID + "_Upgrade_" + TruckUpgradeParts.UpgradeParts.WEIGHT, 0);
         if(lvl > 0)
         {
             float add = lvl * 5f / 100f;

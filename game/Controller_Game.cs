@@ -78,8 +78,7 @@ public class Controller_Game : MonoBehaviour {
 		// PlayedCount counts every reset, including restarts within one session, and is reported
 		// once when the app quits.
 		int playerPrefsPlayedCount = PlayerPrefs.GetInt ("PlayedCount", 0);
-		int incrementedPlayedCount = playerPrefsPlayedCount+1;
-		PlayerPrefs.SetInt ("PlayedCount", incrementedPlayedCount);
+		PlayerPrefs.SetInt ("PlayedCount", playerPrefsPlayedCount+1);
 		
 		// Get the selected truck from playerprefes. 0 is the default one
 		TruckID = PlayerPrefs.GetInt("SelectedTruckID",0);
@@ -131,7 +130,7 @@ public class Controller_Game : MonoBehaviour {
 		if(GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED) {
 			AndroidGoogleAnalytics.instance.SendView("TG_PlayGame_Truck_"+ TruckID +"_Quest_"+SelectedQuestID+"_C");
 		} else {
-			AndroidGoogleAnalytics.instance.SendView("TG_PlayGame_Truck_"+ TruckID +"_Quest_"+SelectedQuestID+"");
+			AndroidGoogleAnalytics.instance.SendView("TG_PlayGame_Truck_"+ TruckID +"_Quest_"+SelectedQuestID);
 		}
 		
 		PlayerPrefs.Save();
@@ -195,7 +194,7 @@ public class Controller_Game : MonoBehaviour {
 		if(SelectedQuestID >= 1) {
 			// The timer is cast to long, so fractional seconds are dropped, e.g. 42.9 is sent as
 			// 42.
-			AndroidGoogleAnalytics.instance.SendTiming("GameOver_Truck_"+ TruckID +"_Quest_"+SelectedQuestID+"", (long)GameOverQuestTimer);
+			AndroidGoogleAnalytics.instance.SendTiming("GameOver_Truck_"+ TruckID +"_Quest_"+SelectedQuestID, (long)GameOverQuestTimer);
 		}
 		
 		// Listeners run after the game over panel is shown.
@@ -215,7 +214,7 @@ public class Controller_Game : MonoBehaviour {
 	
 	void OnApplicationQuit() {
 		int playerPrefsPlayedCount = PlayerPrefs.GetInt ("PlayedCount", 0);
-		AndroidGoogleAnalytics.instance.SendEvent("OnApplicationQuit", "Statistics", "PlayedCount", (long)playerPrefsPlayedCount);
+		AndroidGoogleAnalytics.instance.SendEvent("OnApplicationQuit", "Statistics", "PlayedCount", playerPrefsPlayedCount);
 		PlayerPrefs.Save();
 	}
 }

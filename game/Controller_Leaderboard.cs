@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Submits the chaos score and fills RankingCols with the ranks around the player.
@@ -63,9 +62,6 @@ public class Controller_Leaderboard : MonoBehaviour {
             print("No Leaderboard found");
             return;
         }
-        List<GPScore> scores = loadedLeaderBoard.GetScoresList(displayTime, displayCollection);
-        GPScore pScore = loadedLeaderBoard.GetCurrentPlayerScore(displayTime, displayCollection);
-
         UpdateScoresDisplay();
 	}
 

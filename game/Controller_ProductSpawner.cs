@@ -23,8 +23,7 @@ public class Controller_ProductSpawner : MonoBehaviour
             {
                 SelectedQuest = QM.GetQuestData(SelectedQuestID - 1);
 
-                if(Application.loadedLevelName == "Game")
-                    Invoke("FillProducts", 0.25f);           
+                Invoke("FillProducts", 0.25f);
             }
         }
 	}

@@ -12,20 +12,20 @@ public class Controller_UI_INPUT : MonoBehaviour {
 	/// 2 seconds.
 	/// </summary>
 	public void DriveToLeft() {
-		VerticalInput = Mathf.Clamp (VerticalInput = VerticalInput - VerticalInputSpeed * Time.deltaTime, -1.0f, 1.0f);
+		VerticalInput = Mathf.Clamp (VerticalInput - VerticalInputSpeed * Time.deltaTime, -1.0f, 1.0f);
 	}
 	
 	public void DriveToRight() {
-		VerticalInput = Mathf.Clamp (VerticalInput = VerticalInput + VerticalInputSpeed * Time.deltaTime, -1.0f, 1.0f);
+		VerticalInput = Mathf.Clamp (VerticalInput + VerticalInputSpeed * Time.deltaTime, -1.0f, 1.0f);
 	}
 	
 	public void SpeedUP() {
-		HorizontalInput = Mathf.Clamp (HorizontalInput = HorizontalInput + HorizontalInputSpeed * Time.deltaTime, -1.0f, 1.0f);
+		HorizontalInput = Mathf.Clamp (HorizontalInput + HorizontalInputSpeed * Time.deltaTime, -1.0f, 1.0f);
 	}
 	
 	public void Brake() {
 		// Brake never takes HorizontalInput below 0, unlike SpeedUP.
-		HorizontalInput = Mathf.Clamp (HorizontalInput = HorizontalInput - HorizontalInputSpeed * Time.deltaTime, 0.0f, 1.0f);
+		HorizontalInput = Mathf.Clamp (HorizontalInput - HorizontalInputSpeed * Time.deltaTime, 0.0f, 1.0f);
 	}
 	
 	public static void ChangeAWDStatus() {

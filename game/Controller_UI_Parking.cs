@@ -44,7 +44,7 @@ public class Controller_UI_Parking : MonoBehaviour
         if (ParkingProgressBar != null)
         {
             ParkingProgressBar.rectTransform.localScale = new Vector3(Mathf.Clamp(Status, 0, 1), 1, 1);
-            ParkingTime.text = string.Empty + PTime + " sec.";
+            ParkingTime.text = PTime + " sec.";
         }
     }
 

@@ -33,7 +33,7 @@ public class Controller_UpgradeLevelBar : MonoBehaviour
     {
         // The stored level per truck and part sets how many of the ten bars are lit, e.g. 4 lights
         // bars 0 to 3 yellow.
-        int UpgradeLevel = PlayerPrefs.GetInt("Truck_L_" + TruckID + "_Upgrade_" + UpgradePart + "", 0);
+        int UpgradeLevel = PlayerPrefs.GetInt("Truck_L_" + TruckID + "_Upgrade_" + UpgradePart, 0);
         // Refreshed first so the bars match the current children.
         UpdateLevelBars();
         for (int i = 0; i < 10; i++)

@@ -68,13 +68,13 @@ public class Garage_Truck_Buy : MonoBehaviour, IPointerClickHandler {
 			//Instantiate it!
 			GarageController.InstantiateTruck(TruckID);
 
-			SA_Singleton<AndroidGoogleAnalytics>.instance.SendEvent("Garage", "BuyTruck_OK", "Truck_"+TruckID+"");
+			SA_Singleton<AndroidGoogleAnalytics>.instance.SendEvent("Garage", "BuyTruck_OK", "Truck_"+TruckID);
 		} 
 		else 
 			{
 			// Nothing is saved on this path, so the truck stays unowned and the money unchanged.
 			MoneyDialogController.OpenDialog(BuyPrice, "");
-			SA_Singleton<AndroidGoogleAnalytics>.instance.SendEvent("Garage", "BuyTruck_NoMoney", "Truck_"+TruckID+"");
+			SA_Singleton<AndroidGoogleAnalytics>.instance.SendEvent("Garage", "BuyTruck_NoMoney", "Truck_"+TruckID);
 			}
 		}
 		else
