@@ -2,13 +2,13 @@ using System;
 using UnityEngine;
 #pragma warning disable 219
 [System.Serializable]
-public class CentreOfMass : UnityEngine.MonoBehaviour{
-	public UnityEngine.Vector3 COM_V3;
-	public UnityEngine.Rigidbody rb;
-	public UnityEngine.Transform COM;
+public class CentreOfMass : MonoBehaviour{
+	public Vector3 COM_V3;
+	public Rigidbody rb;
+	public Transform COM;
 	public virtual void Start()
 	{
-		rb = GetComponent<UnityEngine.Rigidbody>();
+		rb = GetComponent<Rigidbody>();
 		// A COM transform takes precedence over COM_V3; centerOfMass is in the body's local space.
 		if (COM != null)
 		{
@@ -19,5 +19,4 @@ public class CentreOfMass : UnityEngine.MonoBehaviour{
 			rb.centerOfMass = COM_V3;
 		}
 	}
-	public virtual void Main(){}
 }

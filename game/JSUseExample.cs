@@ -2,10 +2,10 @@ using System;
 using UnityEngine;
 #pragma warning disable 219
 [System.Serializable]
-public class JSUseExample : UnityEngine.MonoBehaviour{
+public class JSUseExample : MonoBehaviour{
 	public virtual void OnGUI()
 	{
-		if (UnityEngine.GUI.Button(new UnityEngine.Rect(10f, 70f, 200f, 70f), "Connect"))
+		if (GUI.Button(new Rect(10f, 70f, 200f, 70f), "Connect"))
 		{
 			// Calls this method name on every component of this object; Unity logs an error if
 			// none has it.
@@ -14,11 +14,10 @@ public class JSUseExample : UnityEngine.MonoBehaviour{
 	}
 	public virtual void PlayerConnectd()
 	{
-		UnityEngine.Debug.Log("Player Connected Event received");
+		Debug.Log("Player Connected Event received");
 	}
 	public virtual void PlayerDisconected()
 	{
-		UnityEngine.Debug.Log("Player Disconected Event received");
+		Debug.Log("Player Disconected Event received");
 	}
-	public virtual void Main(){}
 }

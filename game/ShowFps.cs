@@ -1,9 +1,9 @@
 using System;
 using UnityEngine;
 #pragma warning disable 219
-[System.Serializable][UnityEngine.ExecuteInEditMode()]
-public class ShowFps : UnityEngine.MonoBehaviour{
-	private UnityEngine.GUIText gui;
+[System.Serializable][ExecuteInEditMode()]
+public class ShowFps : MonoBehaviour{
+	private GUIText gui;
 	private float updateInterval;
 	private double lastInterval;
 	private int frames;
@@ -13,7 +13,7 @@ public class ShowFps : UnityEngine.MonoBehaviour{
 	}
 	public virtual void  Start()
 	{
-		lastInterval = UnityEngine.Time.realtimeSinceStartup;
+		lastInterval = Time.realtimeSinceStartup;
 		frames = 0;
 	}
 	public virtual void  OnDisable()
@@ -26,7 +26,7 @@ public class ShowFps : UnityEngine.MonoBehaviour{
 	public virtual void  Update()
 	{
 		frames = (frames + 1);
-		float timeNow = UnityEngine.Time.realtimeSinceStartup;
+		float timeNow = Time.realtimeSinceStartup;
 		// Reports only after more than updateInterval seconds of real time have passed;
 		// realtimeSinceStartup ignores time scale.
 		if (timeNow <= lastInterval + updateInterval)
@@ -35,20 +35,19 @@ public class ShowFps : UnityEngine.MonoBehaviour{
 		}
 		if (!gui)
 		{
-			UnityEngine.GameObject go = new UnityEngine.GameObject("FPS Display", new System.Type[]{typeof(UnityEngine.GUIText)});
+			GameObject go = new GameObject("FPS Display", new System.Type[]{typeof(GUIText)});
 			// The display object is hidden and never saved with the scene, so OnDisable destroys
 			// it and the next report rebuilds it.
-			go.hideFlags = UnityEngine.HideFlags.HideAndDontSave;
-			go.transform.position = new UnityEngine.Vector3(0f, 0f, 0f);
-			gui = go.GetComponent<UnityEngine.GUIText>();
-			gui.pixelOffset = new UnityEngine.Vector2(5f, 55f);
+			go.hideFlags = HideFlags.HideAndDontSave;
+			go.transform.position = new Vector3(0f, 0f, 0f);
+			gui = go.GetComponent<GUIText>();
+			gui.pixelOffset = new Vector2(5f, 55f);
 		}
 		// For example, 61 frames over 1.02 s gives 59.80 FPS and 16.7 ms.
 		float fps = (float) (frames / (timeNow - lastInterval));
-		float ms = 1000f / UnityEngine.Mathf.Max(fps, 0.00001f);
+		float ms = 1000f / Mathf.Max(fps, 0.00001f);
 		gui.text = ms.ToString("f1") + "ms " + fps.ToString("f2") + "FPS";
 		frames = 0;
 		lastInterval = timeNow;
 	}
-	public virtual void Main(){}
 }
